@@ -335,6 +335,7 @@ namespace BatchPlot
             this.PublishBtn = new System.Windows.Forms.Button();
             this.ExitBtn = new System.Windows.Forms.Button();
             this.ClearBtn = new System.Windows.Forms.Button();
+            this.btnConfigDwgLayouts = new System.Windows.Forms.Button();
             this.DSEdSetup2 = new System.Windows.Forms.TextBox();
             this.DSBrowseButton2 = new System.Windows.Forms.Button();
             this.DSLabelSetup2 = new System.Windows.Forms.Label();
@@ -413,7 +414,18 @@ namespace BatchPlot
             this.ClearBtn.TabIndex = 8;
             this.ClearBtn.Text = ProtectedStrings.ClearButtonText();
             this.ClearBtn.UseVisualStyleBackColor = true;
-            this.ClearBtn.Click += new System.EventHandler(this.btnConfigDwgLayouts_Click);
+            this.ClearBtn.Click += new System.EventHandler(this.ClearBtn_Click);
+            // 
+            // btnConfigDwgLayouts
+            // 
+            this.btnConfigDwgLayouts.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.btnConfigDwgLayouts.Location = new System.Drawing.Point(87, 178);
+            this.btnConfigDwgLayouts.Name = ProtectedStrings.ConfigButtonName();
+            this.btnConfigDwgLayouts.Size = new System.Drawing.Size(90, 29);
+            this.btnConfigDwgLayouts.TabIndex = 15;
+            this.btnConfigDwgLayouts.Text = ProtectedStrings.ConfigButtonText();
+            this.btnConfigDwgLayouts.UseVisualStyleBackColor = true;
+            this.btnConfigDwgLayouts.Click += new System.EventHandler(this.btnConfigDwgLayouts_Click);
             // 
             // DSEdSetup2
             // 
@@ -526,6 +538,7 @@ namespace BatchPlot
             this.Controls.Add(this.DSEdSetup1);
             this.Controls.Add(this.pnlDestinationFolders);
             this.Controls.Add(this.ClearBtn);
+            this.Controls.Add(this.btnConfigDwgLayouts);
             this.Controls.Add(this.ExitBtn);
             this.Controls.Add(this.PublishBtn);
             this.Controls.Add(this.DSLabelSetup1);
@@ -563,6 +576,7 @@ namespace BatchPlot
         private System.Windows.Forms.Label DSLabelSetup3;
         private System.Windows.Forms.Panel pnlDestinationFolders;
         private System.Windows.Forms.Button ClearBtn;
+        private System.Windows.Forms.Button btnConfigDwgLayouts;
 
 
         #endregion

@@ -17,7 +17,6 @@ using Autodesk.AutoCAD.Publishing;
 
 using Ap = Autodesk.AutoCAD.ApplicationServices.Core.Application;
 using Autodesk.AutoCAD.Internal;
-using StartUp_Class_1 = A.StartUp_Class;
 
 namespace BatchPlot {
 	public class Commands {
@@ -32,18 +31,18 @@ namespace BatchPlot {
 		/// upward count layouts queued for publishing in trial mode.
 		/// </summary>
 		public static long TTcounter = 0;
-		private const string strDone = "Done";
-		private const string strSuccess = "Published";
-		private const string strFailure = "Failed";
-		private const string strSkipped = "Skipped";
-		private const string strCorruptDwg = "Corrupt drawing";
-		private const string RegulatorExe = "ALVIRIO-BatchPublishRegulator.exe";
+		internal const string strDone = "Done";
+		internal const string strSuccess = "Published";
+		internal const string strFailure = "Failed";
+		internal const string strSkipped = "Skipped";
+		internal const string strCorruptDwg = "Corrupt drawing";
+		internal const string RegulatorExe = "ALVIRIO-BatchPublishRegulator.exe";
 		private const string strCmdMethodName = "BATCH_PUBLISH";
-		private const string DWF = "dwf";
-		private const string PDF = "pdf";
-		private const string DWG = "dwg";
-		private const string DXF = "dxf";
-		private const string LOG = "log";
+		internal const string DWF = "dwf";
+		internal const string PDF = "pdf";
+		internal const string DWG = "dwg";
+		internal const string DXF = "dxf";
+		internal const string LOG = "log";
 
 		private static bool _PdfEnabled = false;
 		public static List<PublishInfo> PubInfos {
@@ -72,7 +71,7 @@ namespace BatchPlot {
 			Editor ed = Ap.DocumentManager.MdiActiveDocument.Editor;
 			bool IsPro = false;
 			int days = 0;
-			if(StartUp_Class_1.bn.CheckLicenseOrTrial(false, ref days, false) == StartUp_Class_1.bo) {
+			if(StartUp_Class_1._License.CheckLicenseOrTrial(false, ref days, false) == AlviRio.License.Status.Licensed) {
 				IsPro = true;
 			}
 			if(IsPro) {
@@ -450,10 +449,9 @@ namespace BatchPlot {
 								if(docTM != null) {
 									docTM.CloseAndDiscard();
 								}
-								// Set before the state is recorded, but ExternalPlot failures set
-								// Failed inside the call. It only stays false if neither pass
-								// marked it.
-								pi.Failed = false;
+								// Marked Published before the state is recorded; Failed keeps
+								// what either ExternalPlot pass set.
+								pi.Published = true;
 								global::A.B.A(pi, System.DateTime.Now.ToString(), bk.bl.aN());
 							} catch {
 								pi.Failed = true;
