@@ -75,7 +75,7 @@ internal static class ProtectedStrings
     internal static string DxfCheckBoxName() { return "DxfCheckBox"; }
     internal static string DxfCheckBoxText() { return "Include DXF files"; }
     internal static string UpToDateCheckBoxName() { return "UpToDateCheckBox"; }
-    internal static string UpToDateCheckBoxText() { return "Skip outputs newer than their drawing"; }
+    internal static string UpToDateCheckBoxText() { return "Skip up-to-date outputs"; }
     internal static string ModelCheckBoxName() { return "ModelCheckBox"; }
     internal static string ModelCheckBoxText() { return "Leave out model layouts"; }
     internal static string TimeoutLabelText() { return "Timeout (seconds):"; }

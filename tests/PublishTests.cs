@@ -66,6 +66,28 @@ public class DialogTests : CadTest
     }
 
     [Fact]
+    public void Stop_EndsTheRunBeforeTheNextDrawing()
+    {
+        Cad.Drawing(Src, "a.dxf", "Layout1");
+        Cad.Drawing(Src, "b.dxf", "Layout1");
+        // The status dialog is busy while it publishes: a timer presses Stop, as a user's click would.
+        Timer press = new Timer { Interval = 1 };
+        press.Tick += (sender, e) =>
+        {
+            foreach (PublishStatusDlg status in Application.OpenForms.OfType<PublishStatusDlg>().Where(s => s.Visible))
+            {
+                press.Stop();
+                Cad.Click(status, "StopBtn");
+            }
+        };
+        press.Start();
+        Cad.Run(f => Publish(f, Dwf, null));
+        press.Dispose();
+        Assert.Empty(Directory.GetFiles(Dwf, "*.dwf"));
+        Assert.Equal("", Cad.Find<Label>(Cad.Status(), "StatusLabel").Text);
+    }
+
+    [Fact]
     public void SkipUpToDate_KeepsOnlyOutputsNewerThanTheirDrawing()
     {
         File.SetLastWriteTime(Cad.Drawing(Src, "a.dxf", "Layout1"), DateTime.Now.AddHours(-1));
@@ -88,11 +110,17 @@ public class GuardTests : CadTest
     [Fact]
     public void Command_RefusesUnsupportedHostOrActiveCommand()
     {
+        int dialogs = 0;
+        Action<Form> refused = f =>
+        {
+            dialogs++;
+            f.Close();
+        };
         object version = Ap.GetSystemVariable("ACADVER");
         try
         {
             Ap.SetSystemVariable("ACADVER", "25.2s (test)");
-            Cad.Run(f => Assert.True(false, "no dialog opens"));
+            Cad.Run(refused);
             Assert.Equal(new[] { bk.bl.ag() }, Cad.Alerts);
 
             Ap.SetSystemVariable("ACADVER", "16.2s (test)");
@@ -108,13 +136,14 @@ public class GuardTests : CadTest
         Ap.SetSystemVariable("CMDACTIVE", 1);
         try
         {
-            Cad.Run(f => Assert.True(false, "no dialog opens"));
+            Cad.Run(refused);
             Assert.Equal(new[] { bk.bl.aI() }, Cad.Alerts);
         }
         finally
         {
             Ap.SetSystemVariable("CMDACTIVE", 0);
         }
+        Assert.Equal(0, dialogs);
     }
 
     [Fact]

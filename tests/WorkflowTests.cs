@@ -12,26 +12,32 @@ public class ConfigureTests : CadTest
         return Cad.Find<TreeView>(configure, "DrawingsTree").Nodes.Cast<TreeNode>().Single(n => n.Text == drawing);
     }
 
+    /// <summary>Fills the publish dialog, configures with choose, then presses the button named then.</summary>
+    void Configure(Form form, System.Action<Form> choose, string then)
+    {
+        if (form is ConfigureDlg)
+        {
+            choose(form);
+        }
+        else if (form is BatchPublishDlg)
+        {
+            Cad.Fill(form, Src, Dwf, null);
+            Cad.Click(form, "btnConfigDwgLayouts");
+            Cad.Click(form, then);
+        }
+    }
+
     [Fact]
     public void Configure_PublishesOnlyCheckedLayouts()
     {
         Cad.Drawing(Src, "a.dxf", "Model", "Layout1", "Layout2");
         Cad.Drawing(Src, "b.dxf", "Model", "Layout1");
-        Cad.Run(f =>
+        Cad.Run(f => Configure(f, c =>
         {
-            if (f is ConfigureDlg)
-            {
-                Node(f, "a").Nodes[2].Checked = false;
-                Node(f, "b").Checked = false;
-                Cad.Click(f, "OkBtn");
-            }
-            else if (f is BatchPublishDlg)
-            {
-                Cad.Fill(f, Src, Dwf, null);
-                Cad.Click(f, "btnConfigDwgLayouts");
-                Cad.Click(f, "PublishBtn");
-            }
-        });
+            Node(c, "a").Nodes[2].Checked = false;
+            Node(c, "b").Checked = false;
+            Cad.Click(c, "OkBtn");
+        }, "PublishBtn"));
         Assert.Equal(new[] { "Model", "Layout1" }, Cad.Sheets(Path.Combine(Dwf, "a.dwf")));
         Assert.False(File.Exists(Path.Combine(Dwf, "b.dwf")));
         Assert.Contains("Skipped", Cad.Row("b"));
@@ -41,21 +47,12 @@ public class ConfigureTests : CadTest
     public void Configure_CancelPutsEverythingBackOn()
     {
         Cad.Drawing(Src, "a.dxf", "Model", "Layout1");
-        Cad.Run(f =>
+        Cad.Run(f => Configure(f, c =>
         {
-            if (f is ConfigureDlg)
-            {
-                Node(f, "a").Nodes[1].Checked = false;
-                Node(f, "a").Checked = false;
-                Cad.Click(f, "CancelBtn");
-            }
-            else if (f is BatchPublishDlg)
-            {
-                Cad.Fill(f, Src, Dwf, null);
-                Cad.Click(f, "btnConfigDwgLayouts");
-                Cad.Click(f, "PublishBtn");
-            }
-        });
+            Node(c, "a").Nodes[1].Checked = false;
+            Node(c, "a").Checked = false;
+            Cad.Click(c, "CancelBtn");
+        }, "PublishBtn"));
         Assert.Equal(new[] { "Model", "Layout1" }, Cad.Sheets(Path.Combine(Dwf, "a.dwf")));
     }
 
@@ -64,21 +61,12 @@ public class ConfigureTests : CadTest
     {
         Cad.Drawing(Src, "a.dwg", "Model", "Layout1");
         Cad.Drawing(Src, "b.dxf", "Model", "Layout1");
-        Cad.Run(f =>
+        Cad.Run(f => Configure(f, c =>
         {
-            if (f is ConfigureDlg)
-            {
-                Cad.Find<CheckBox>(f, "ModelCheckBox").Checked = true;
-                Cad.Find<CheckBox>(f, "DxfCheckBox").Checked = false;
-                Cad.Click(f, "OkBtn");
-            }
-            else if (f is BatchPublishDlg)
-            {
-                Cad.Fill(f, Src, Dwf, null);
-                Cad.Click(f, "btnConfigDwgLayouts");
-                Cad.Click(f, "ExitBtn");
-            }
-        });
+            Cad.Find<CheckBox>(c, "ModelCheckBox").Checked = true;
+            Cad.Find<CheckBox>(c, "DxfCheckBox").Checked = false;
+            Cad.Click(c, "OkBtn");
+        }, "ExitBtn"));
         Assert.Empty(Directory.GetFiles(Dwf));
 
         Cad.Run(f => Publish(f, Dwf, null));

@@ -91,33 +91,33 @@ namespace BatchPlot
             // 
             this.StatusList.Columns.Add(ProtectedStrings.DrawingColumnText(), 120);
             this.StatusList.Columns.Add(ProtectedStrings.DwfStatusColumnText(), 80);
-            this.StatusList.Columns.Add(ProtectedStrings.TimeColumnText(), 120);
+            this.StatusList.Columns.Add(ProtectedStrings.TimeColumnText(), 135);
             this.StatusList.Columns.Add(ProtectedStrings.OutputColumnText(), 160);
             this.StatusList.Columns.Add(ProtectedStrings.PdfStatusColumnText(), 80);
-            this.StatusList.Columns.Add(ProtectedStrings.TimeColumnText(), 120);
+            this.StatusList.Columns.Add(ProtectedStrings.TimeColumnText(), 135);
             this.StatusList.Columns.Add(ProtectedStrings.OutputColumnText(), 160);
             this.StatusList.FullRowSelect = true;
             this.StatusList.Location = new System.Drawing.Point(10, 10);
             this.StatusList.Name = ProtectedStrings.StatusListName();
-            this.StatusList.Size = new System.Drawing.Size(720, 250);
+            this.StatusList.Size = new System.Drawing.Size(860, 250);
             this.StatusList.TabIndex = 0;
             this.StatusList.View = System.Windows.Forms.View.Details;
             // 
             // PublishProgress
             // 
             this.PublishProgress.Location = new System.Drawing.Point(10, 270);
-            this.PublishProgress.Size = new System.Drawing.Size(720, 20);
+            this.PublishProgress.Size = new System.Drawing.Size(860, 20);
             this.PublishProgress.Step = 1;
             // 
             // StatusLabel
             // 
             this.StatusLabel.Location = new System.Drawing.Point(10, 305);
             this.StatusLabel.Name = ProtectedStrings.StatusLabelName();
-            this.StatusLabel.Size = new System.Drawing.Size(560, 22);
+            this.StatusLabel.Size = new System.Drawing.Size(700, 22);
             // 
             // StopBtn
             // 
-            this.StopBtn.Location = new System.Drawing.Point(580, 300);
+            this.StopBtn.Location = new System.Drawing.Point(720, 300);
             this.StopBtn.Name = ProtectedStrings.StopButtonName();
             this.StopBtn.Size = new System.Drawing.Size(70, 29);
             this.StopBtn.TabIndex = 1;
@@ -127,7 +127,7 @@ namespace BatchPlot
             // RetryBtn
             // 
             this.RetryBtn.Enabled = false;
-            this.RetryBtn.Location = new System.Drawing.Point(660, 300);
+            this.RetryBtn.Location = new System.Drawing.Point(800, 300);
             this.RetryBtn.Name = ProtectedStrings.RetryButtonName();
             this.RetryBtn.Size = new System.Drawing.Size(70, 29);
             this.RetryBtn.TabIndex = 2;
@@ -136,7 +136,7 @@ namespace BatchPlot
             // 
             // PublishStatusDlg
             // 
-            this.ClientSize = new System.Drawing.Size(740, 340);
+            this.ClientSize = new System.Drawing.Size(880, 340);
             this.Controls.Add(this.StatusList);
             this.Controls.Add(this.PublishProgress);
             this.Controls.Add(this.StatusLabel);
