@@ -129,6 +129,7 @@ public abstract class CadTest : IDisposable
         Src = Directory.CreateDirectory(Path.Combine(Root, "src")).FullName;
         Dwf = Directory.CreateDirectory(Path.Combine(Root, "dwf")).FullName;
         Pdf = Directory.CreateDirectory(Path.Combine(Root, "pdf")).FullName;
+        // The first use of Cad loads the plug-in, with its active drawing, before any test needs it.
         Cad.Alerts.Clear();
         // Mono resets only the settings it has read, so one is read first.
         GC.KeepAlive(BatchPlot.Properties.Settings.Default.dwgDirectory);
