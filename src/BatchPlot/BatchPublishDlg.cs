@@ -105,6 +105,7 @@ namespace BatchPlot
             {
                 DSEdSetup1.Text = DSBrowse1.SelectedPath;
             }
+            DSBrowse1.Dispose();
             if (!Directory.Exists(DSEdSetup1.Text))
             {
                 Autodesk.AutoCAD.ApplicationServices.Core.Application
@@ -127,6 +128,7 @@ namespace BatchPlot
             {
                 DSEdSetup2.Text = DSBrowse2.SelectedPath;
             }
+            DSBrowse2.Dispose();
         }
 
 
@@ -231,6 +233,7 @@ namespace BatchPlot
             {
                 DSEdSetup3.Text = DSBrowse3.SelectedPath;
             }
+            DSBrowse3.Dispose();
         }
 
         //Return the values in the textbox
@@ -309,6 +312,7 @@ namespace BatchPlot
             {
                 _Timeout = configDlg.Timeout;
             }
+            configDlg.Dispose();
         }
 
 

@@ -424,6 +424,9 @@ namespace BatchPlot {
 							global::A.B.A(pi, System.DateTime.Now.ToString(), bk.bl.ap());
 						} else {
 							global::A.B.A(pi, System.DateTime.Now.ToString(), bk.bl.ap());
+							// One opened document is shared by the DWF and PDF passes for a
+							// drawing and closed once, without saving, after both or on a failure.
+							Document docTM = null;
 							try {
 								string byFileName = Path.GetFileNameWithoutExtension(pi.DwgName);
 								DsdEntryCollection wAllLayArr = new DsdEntryCollection();
@@ -437,9 +440,6 @@ namespace BatchPlot {
 										wAllLayArr.Add(dsdEntry);
 									}
 								}
-								// One opened document is shared by the DWF and PDF passes for a
-								// drawing and closed once, without saving, after both.
-								Document docTM = null;
 								if(wPublishDwf) {
 									ExternalPlot(true, wDwfOutDir, byFileName, wAllLayArr, pi, wReportDwf, wLogPublishUpdates, frmStatus, ref docTM);
 								}
@@ -448,12 +448,16 @@ namespace BatchPlot {
 								}
 								if(docTM != null) {
 									docTM.CloseAndDiscard();
+									docTM = null;
 								}
 								// Marked Published before the state is recorded; Failed keeps
 								// what either ExternalPlot pass set.
 								pi.Published = true;
 								global::A.B.A(pi, System.DateTime.Now.ToString(), bk.bl.aN());
 							} catch {
+								if(docTM != null) {
+									docTM.CloseAndDiscard();
+								}
 								pi.Failed = true;
 							}
 							frmStatus.newFile();
