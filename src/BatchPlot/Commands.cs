@@ -382,7 +382,7 @@ namespace BatchPlot {
 								wLogFile = bk.bl.F();
 							}
 							frmStatus.UpdateFileStatus(pi.Index, wStatus, wLogFile, false, pi.PdfPubTime);
-							if(wIsScriptPublish && global::A.a.A(wStatus, bk.bl.aM())) {
+							if(wIsScriptPublish && string.Equals(wStatus, bk.bl.aM())) {
 								string logMsg = pi.DwgName + bk.bl.aC() + wStatus + bk.bl.ao() + pi.PdfPubTime;
 								wReportPdf.Log(logMsg);
 							}
@@ -393,7 +393,7 @@ namespace BatchPlot {
 								wLogFile = bk.bl.F();
 							}
 							frmStatus.UpdateFileStatus(pi.Index, wStatus, wLogFile, true, pi.DwfPubTime);
-							if(wIsScriptPublish && global::A.a.A(wStatus, bk.bl.aM())) {
+							if(wIsScriptPublish && string.Equals(wStatus, bk.bl.aM())) {
 								string logMsg = pi.DwgName + bk.bl.aC() + wStatus + bk.bl.ao() + pi.DwfPubTime;
 								wReportDwf.Log(logMsg);
 							}
@@ -551,7 +551,7 @@ namespace BatchPlot {
 			// Any previous DSD is removed before writing. The file is then read back into a fresh
 			// DsdData, and that copy is what gets published.
 			string dsdFile = sourceFile + bk.bl.au();
-			global::A.A.di(dsdFile);
+			File.Delete(dsdFile);
 			dsdInfo.PromptForDwfName = false;
 			dsdInfo.WriteDsd(dsdFile);
 			try {
@@ -559,7 +559,7 @@ namespace BatchPlot {
 				dsdInfoNew.ReadDsd(dsdFile);
 				// The old output is removed first, so a failed publish leaves no stale file that
 				// would look up to date next time.
-				global::A.A.di(outputFile);
+				File.Delete(outputFile);
 				Publisher pubTM = Ap.Publisher;
 				PlotConfig dwgPC = null;
 				if(isDWF) {
@@ -584,7 +584,7 @@ namespace BatchPlot {
 					statDlg.UpdateFileStatus(pi.Index, bk.bl.aM(), outputFile, isDWF, publishTm);
 					string publishLogMsgs = pi.DwgName + bk.bl.@as() + outputFile + bk.bl.aC() + publishTm;
 					report.Log(publishLogMsgs);
-					global::A.A.di(dsdFile);
+					File.Delete(dsdFile);
 				} catch {
 					statDlg.UpdateFileStatus(pi.Index, bk.bl.aN(), bk.bl.F(), isDWF, System.DateTime.Now.ToString());
 					pi.Failed = true;

@@ -6,29 +6,6 @@ using BatchPlot;
 
 namespace A
 {
-    /// <summary>Text comparison.</summary>
-    public static class a
-    {
-        /// <summary>The two texts are equal.</summary>
-        public static bool A(string first, string second)
-        {
-            return string.Equals(first, second);
-        }
-    }
-
-    /// <summary>File helpers.</summary>
-    public static class A
-    {
-        /// <summary>Deletes the file when it is there.</summary>
-        public static void di(string path)
-        {
-            if (File.Exists(path))
-            {
-                File.Delete(path);
-            }
-        }
-    }
-
     /// <summary>
     /// The run's state: its settings, and each drawing with its last status and time. It is kept in
     /// memory and in a state file, so that the re-queued command can restore it.
@@ -162,7 +139,7 @@ namespace A
         {
             if (path != null)
             {
-                global::A.A.di(path);
+                File.Delete(path);
             }
             path = null;
         }
