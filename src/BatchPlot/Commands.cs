@@ -221,7 +221,7 @@ namespace BatchPlot {
 				MessageBox.Show(bk.bl.aI(), bk.bl.V());
 				return;
 			}
-			global::A.B.A((string)Ap.GetSystemVariable(bk.bl.ai()));
+			RunState.Open((string)Ap.GetSystemVariable(bk.bl.ai()));
 			short FileDia = (short)Ap.GetSystemVariable(bk.bl.aJ());
 			object savedFileDiaVal = Ap.GetSystemVariable(bk.bl.aj());
 			object savedEmbeddedFilesVal = Ap.GetSystemVariable(bk.bl.aK());
@@ -312,11 +312,11 @@ namespace BatchPlot {
 						}
 					}
 				}
-				global::A.B.A(wSourceDir, wDwfOutDir, wPdfOutDir, wPublishDwf, wPublishPdf, wIsScriptPublish, wLogFileDwf, wLogFilePdf, wTimeOut, wLogPublishUpdates, savedFileDiaVal, savedEmbeddedFilesVal, savedHatchVal);
+				RunState.SaveSettings(wSourceDir, wDwfOutDir, wPdfOutDir, wPublishDwf, wPublishPdf, wIsScriptPublish, wLogFileDwf, wLogFilePdf, wTimeOut, wLogPublishUpdates, savedFileDiaVal, savedEmbeddedFilesVal, savedHatchVal);
 			} else {
 				// Retry path. All run settings, including the saved system variable values, come
 				// back by ref from stored state instead of the dialog.
-				global::A.B.A(ref wSourceDir, ref wDwfOutDir, ref wPdfOutDir, ref wPublishDwf, ref wPublishPdf, ref wIsScriptPublish, ref wLogFileDwf, ref wLogFilePdf, ref wTimeOut, ref wLogPublishUpdates, ref savedFileDiaVal, ref savedEmbeddedFilesVal, ref savedHatchVal);
+				RunState.RestoreSettings(ref wSourceDir, ref wDwfOutDir, ref wPdfOutDir, ref wPublishDwf, ref wPublishPdf, ref wIsScriptPublish, ref wLogFileDwf, ref wLogFilePdf, ref wTimeOut, ref wLogPublishUpdates, ref savedFileDiaVal, ref savedEmbeddedFilesVal, ref savedHatchVal);
 				if(wIsScriptPublish) {
 					if(wPublishDwf) {
 						wLogFileDwf = wDwfOutDir + bk.bl.aL();
@@ -340,7 +340,7 @@ namespace BatchPlot {
 						wReportPdf.setLogFileName(wLogFilePdf);
 					}
 				}
-				global::A.B.A(wIsScriptPublish);
+				RunState.RestoreDrawings(wIsScriptPublish);
 			}
 			// These three system variables are zeroed for the run and restored in finally, even
 			// after an exception.
@@ -353,11 +353,11 @@ namespace BatchPlot {
 				frmStatus.PopulateList(ref PubInfo, wTimeOut);
 				// With both outputs on, the DWF folder is used.
 				string wOutDir = wPublishDwf ? wDwfOutDir : wPdfOutDir;
-				PublishDimLayers(global::A.B.A(), wOutDir, wTimeOut);
+				PublishDimLayers(RunState.StatePath(), wOutDir, wTimeOut);
 				foreach(PublishInfo pi in PubInfo) {
 					if(frmStatus.Stop) {
 						frmStatus.newFile();
-						global::A.B.b();
+						RunState.DeleteStateFile();
 						break;
 					}
 					if(FileDia != 1) {
@@ -402,7 +402,7 @@ namespace BatchPlot {
 					} else if(pi.SkipDwg) {
 						frmStatus.UpdateFileStatus(pi.Index, bk.bl.am(), bk.bl.F(), false, pi.DwfPubTime);
 						frmStatus.newFile();
-						global::A.B.A(pi, System.DateTime.Now.ToString(), bk.bl.ap());
+						RunState.Record(pi, System.DateTime.Now.ToString(), bk.bl.ap());
 					} else {
 						// In script mode, only entries that cannot be retried are reported without
 						// publishing. Otherwise any failed entry is.
@@ -421,9 +421,9 @@ namespace BatchPlot {
 							}
 							frmStatus.UpdateFileStatus(pi.Index, wStatus, bk.bl.F(), true, pi.DwfPubTime);
 							frmStatus.newFile();
-							global::A.B.A(pi, System.DateTime.Now.ToString(), bk.bl.ap());
+							RunState.Record(pi, System.DateTime.Now.ToString(), bk.bl.ap());
 						} else {
-							global::A.B.A(pi, System.DateTime.Now.ToString(), bk.bl.ap());
+							RunState.Record(pi, System.DateTime.Now.ToString(), bk.bl.ap());
 							// One opened document is shared by the DWF and PDF passes for a
 							// drawing and closed once, without saving, after both or on a failure.
 							Document docTM = null;
@@ -453,7 +453,7 @@ namespace BatchPlot {
 								// Marked Published before the state is recorded; Failed keeps
 								// what either ExternalPlot pass set.
 								pi.Published = true;
-								global::A.B.A(pi, System.DateTime.Now.ToString(), bk.bl.aN());
+								RunState.Record(pi, System.DateTime.Now.ToString(), bk.bl.aN());
 							} catch {
 								if(docTM != null) {
 									docTM.CloseAndDiscard();
@@ -503,9 +503,9 @@ namespace BatchPlot {
 				Ap.SetSystemVariable(bk.bl.ai(), bk.bl.F());
 				Ap.SetSystemVariable(bk.bl.aJ(), 0);
 				string outPath = wPublishDwf ? wDwfOutDir : wPdfOutDir;
-				global::A.B.a(outPath + bk.bl.aR());
-				global::A.B.eh();
-				global::A.B.b();
+				RunState.WriteTo(outPath + bk.bl.aR());
+				RunState.ClearTimeOut();
+				RunState.DeleteStateFile();
 			}
 		}
 		
@@ -537,7 +537,7 @@ namespace BatchPlot {
 				PublishInfo failInfo = pi.Copy();
 				failInfo.Failed = true;
 				// Not all failed yet, but most likely it will, also this action is done to mark the attempt.
-				global::A.B.A(failInfo, System.DateTime.Now.ToString(), bk.bl.aN());
+				RunState.Record(failInfo, System.DateTime.Now.ToString(), bk.bl.aN());
 				docTM = Ap.DocumentManager.Open(pi.DwgName);
 			}
 			DsdData dsdInfo = new DsdData();
@@ -607,9 +607,9 @@ namespace BatchPlot {
 						pi.Published = false;
 					}
 				}
-				global::A.B.eh(timeout);
-				global::A.B.C();
-				Ap.SetSystemVariable(bk.bl.ai(), global::A.B.A());
+				RunState.SetTimeOut(timeout);
+				RunState.SaveForRetry();
+				Ap.SetSystemVariable(bk.bl.ai(), RunState.StatePath());
 				Ap.SetSystemVariable(bk.bl.aJ(), 1);
 				Ap.DocumentManager.MdiActiveDocument.SendStringToExecute(bk.bl.aW(), true, false, false);
 			} catch {

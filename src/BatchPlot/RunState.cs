@@ -2,15 +2,14 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Xml.Serialization;
-using BatchPlot;
 
-namespace A
+namespace BatchPlot
 {
     /// <summary>
     /// The run's state: its settings, and each drawing with its last status and time. It is kept in
     /// memory and in a state file, so that the re-queued command can restore it.
     /// </summary>
-    public class B
+    public class RunState
     {
         public class Drawing
         {
@@ -24,20 +23,20 @@ namespace A
         public object FileDia, EmbeddedFiles, Hatch;
         public List<Drawing> Drawings = new List<Drawing>();
 
-        private static readonly XmlSerializer Serializer = new XmlSerializer(typeof(B));
-        private static B run = new B();
+        private static readonly XmlSerializer Serializer = new XmlSerializer(typeof(RunState));
+        private static RunState run = new RunState();
         private static string path;
 
         /// <summary>Takes the state path handed over to the command; empty on a fresh start.</summary>
-        public static void A(string statePath)
+        public static void Open(string statePath)
         {
             path = string.IsNullOrEmpty(statePath) ? null : statePath;
-            run = path == null ? new B() : Read(path);
+            run = path == null ? new RunState() : Read(path);
         }
 
         /// <summary>Saves the run's settings.</summary>
-        public static void A(string sourceDir, string dwfOutDir, string pdfOutDir, bool publishDwf, bool publishPdf, bool isScriptPublish,
-                             string logFileDwf, string logFilePdf, string timeOut, bool logPublishUpdates, object fileDia, object embeddedFiles, object hatch)
+        public static void SaveSettings(string sourceDir, string dwfOutDir, string pdfOutDir, bool publishDwf, bool publishPdf, bool isScriptPublish,
+                                        string logFileDwf, string logFilePdf, string timeOut, bool logPublishUpdates, object fileDia, object embeddedFiles, object hatch)
         {
             run.SourceDir = sourceDir;
             run.DwfOutDir = dwfOutDir;
@@ -55,8 +54,8 @@ namespace A
         }
 
         /// <summary>Gives the saved settings back.</summary>
-        public static void A(ref string sourceDir, ref string dwfOutDir, ref string pdfOutDir, ref bool publishDwf, ref bool publishPdf, ref bool isScriptPublish,
-                             ref string logFileDwf, ref string logFilePdf, ref string timeOut, ref bool logPublishUpdates, ref object fileDia, ref object embeddedFiles, ref object hatch)
+        public static void RestoreSettings(ref string sourceDir, ref string dwfOutDir, ref string pdfOutDir, ref bool publishDwf, ref bool publishPdf, ref bool isScriptPublish,
+                                           ref string logFileDwf, ref string logFilePdf, ref string timeOut, ref bool logPublishUpdates, ref object fileDia, ref object embeddedFiles, ref object hatch)
         {
             sourceDir = run.SourceDir;
             dwfOutDir = run.DwfOutDir;
@@ -77,7 +76,7 @@ namespace A
         /// Puts the saved drawing list back. A non-script retry publishes the retryable, unpublished
         /// drawings again, so their earlier failure is cleared.
         /// </summary>
-        public static void A(bool isScriptPublish)
+        public static void RestoreDrawings(bool isScriptPublish)
         {
             Commands.PubInfos = run.Drawings.Select(d => d.Info).ToList();
             if (!isScriptPublish)
@@ -90,7 +89,7 @@ namespace A
         }
 
         /// <summary>Records the drawing's flags, time and status, in the working state file too.</summary>
-        public static void A(PublishInfo pi, string time, string status)
+        public static void Record(PublishInfo pi, string time, string status)
         {
             Drawing drawing = Find(pi);
             drawing.Time = time;
@@ -102,7 +101,7 @@ namespace A
         }
 
         /// <summary>The working state file's path; one in the temp folder when none was handed over.</summary>
-        public static string A()
+        public static string StatePath()
         {
             if (path == null)
             {
@@ -112,30 +111,30 @@ namespace A
         }
 
         /// <summary>Leaves the state in the given file.</summary>
-        public static void a(string file)
+        public static void WriteTo(string file)
         {
             Write(file);
         }
 
-        public static void eh(string timeOut)
+        public static void SetTimeOut(string timeOut)
         {
             run.TimeOut = timeOut;
         }
 
-        public static void eh()
+        public static void ClearTimeOut()
         {
             run.TimeOut = null;
         }
 
         /// <summary>Saves the settings and the current list for the re-queued command.</summary>
-        public static void C()
+        public static void SaveForRetry()
         {
             run.Drawings = Commands.PubInfos.Select(Find).ToList();
-            Write(A());
+            Write(StatePath());
         }
 
         /// <summary>Removes the working state file.</summary>
-        public static void b()
+        public static void DeleteStateFile()
         {
             if (path != null)
             {
@@ -163,11 +162,11 @@ namespace A
             }
         }
 
-        private static B Read(string file)
+        private static RunState Read(string file)
         {
             using (StreamReader reader = new StreamReader(file))
             {
-                return (B)Serializer.Deserialize(reader);
+                return (RunState)Serializer.Deserialize(reader);
             }
         }
     }
