@@ -90,7 +90,7 @@ namespace BatchPlot {
 		/// Starts a separate helper process and does not wait for it. Any failure, including a
 		/// missing executable path, is swallowed so the batch still runs.
 		/// </summary>
-		private static void PublishDimLayers(string SourceFolder, string FileName, string TimeOut) {
+		private static void StartRegulator(string StateFile, string OutputDir, string TimeOut) {
 			try {
 				string CmdFile = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + bk.bl.aB();
 				if(File.Exists(CmdFile)) {
@@ -101,8 +101,8 @@ namespace BatchPlot {
 					// session. The version is passed as major, or major plus minor when minor is
 					// above zero.
 					string args = bk.bl.ab() +
-					              SourceFolder + bk.bl.aC() +
-					              FileName + bk.bl.aC() +
+					              StateFile + bk.bl.aC() +
+					              OutputDir + bk.bl.aC() +
 					              TimeOut + bk.bl.aC() +
 					              Process.GetCurrentProcess().Id.ToString() + bk.bl.aC() +
 					              v.Major.ToString() + (v.Minor > 0 ? bk.bl.ac() + v.Minor.ToString() : bk.bl.F()) + bk.bl.aD();
@@ -235,10 +235,10 @@ namespace BatchPlot {
 			ReportLog wReportPdf = null;
 			string wLogFileDwf = bk.bl.F();
 			string wLogFilePdf = bk.bl.F();
-			bool wAppIsCloseSafe = false;
-			bool wAppForceDwfGen = false;
-			bool wAppForceDwfPubName = false;
-			bool wLogPublishUpdates = false;
+			bool wLeaveOutModel = false;
+			bool wIncludeDwg = false;
+			bool wIncludeDxf = false;
+			bool wSkipUpToDate = false;
 			bool wIsScriptPublish = false;
 			string wTimeOut = bk.bl.E();
 			// Two paths follow. When FileDia is not 1 this is an interactive start from the
@@ -260,7 +260,7 @@ namespace BatchPlot {
 				wTimeOut = frmDlg.Timeout;
 				// Saved settings overwrite the timeout just read from the dialog, so the saved
 				// value wins.
-				ConfigureDlg.GetSavedSettings(ref wAppForceDwfGen, ref wAppForceDwfPubName, ref wTimeOut, ref wLogPublishUpdates, ref wAppIsCloseSafe);
+				ConfigureDlg.GetSavedSettings(ref wIncludeDwg, ref wIncludeDxf, ref wTimeOut, ref wSkipUpToDate, ref wLeaveOutModel);
 				if(wPublishDwf) {
 					wLogFileDwf = wDwfOutDir + bk.bl.aL();
 					wReportDwf = new ReportLog(wLogFileDwf);
@@ -272,12 +272,12 @@ namespace BatchPlot {
 					wLogFilePdf = wReportPdf.getLogFileName();
 				}
 				// The list is only built when empty. BuildList's second and third parameters are
-				// the dwg and dxf switches, fed here from the force-generation and force-name
+				// the dwg and dxf switches, fed here from the saved include-DWG and include-DXF
 				// settings.
 				if(PubInfo.Count == 0) {
-					BuildList(wSourceDir, wAppForceDwfGen, wAppForceDwfPubName);
+					BuildList(wSourceDir, wIncludeDwg, wIncludeDxf);
 				}
-				if(wAppIsCloseSafe) {
+				if(wLeaveOutModel) {
 					foreach(PublishInfo pi in PubInfo) {
 						foreach(LayoutInfo li in pi.LayoutInfos) {
 							if(li.IsModel) {
@@ -312,11 +312,11 @@ namespace BatchPlot {
 						}
 					}
 				}
-				RunState.SaveSettings(wSourceDir, wDwfOutDir, wPdfOutDir, wPublishDwf, wPublishPdf, wIsScriptPublish, wLogFileDwf, wLogFilePdf, wTimeOut, wLogPublishUpdates, savedFileDiaVal, savedEmbeddedFilesVal, savedHatchVal);
+				RunState.SaveSettings(wSourceDir, wDwfOutDir, wPdfOutDir, wPublishDwf, wPublishPdf, wIsScriptPublish, wLogFileDwf, wLogFilePdf, wTimeOut, wSkipUpToDate, savedFileDiaVal, savedEmbeddedFilesVal, savedHatchVal);
 			} else {
 				// Retry path. All run settings, including the saved system variable values, come
 				// back by ref from stored state instead of the dialog.
-				RunState.RestoreSettings(ref wSourceDir, ref wDwfOutDir, ref wPdfOutDir, ref wPublishDwf, ref wPublishPdf, ref wIsScriptPublish, ref wLogFileDwf, ref wLogFilePdf, ref wTimeOut, ref wLogPublishUpdates, ref savedFileDiaVal, ref savedEmbeddedFilesVal, ref savedHatchVal);
+				RunState.RestoreSettings(ref wSourceDir, ref wDwfOutDir, ref wPdfOutDir, ref wPublishDwf, ref wPublishPdf, ref wIsScriptPublish, ref wLogFileDwf, ref wLogFilePdf, ref wTimeOut, ref wSkipUpToDate, ref savedFileDiaVal, ref savedEmbeddedFilesVal, ref savedHatchVal);
 				if(wIsScriptPublish) {
 					if(wPublishDwf) {
 						wLogFileDwf = wDwfOutDir + bk.bl.aL();
@@ -353,7 +353,7 @@ namespace BatchPlot {
 				frmStatus.PopulateList(ref PubInfo, wTimeOut);
 				// With both outputs on, the DWF folder is used.
 				string wOutDir = wPublishDwf ? wDwfOutDir : wPdfOutDir;
-				PublishDimLayers(RunState.StatePath(), wOutDir, wTimeOut);
+				StartRegulator(RunState.StatePath(), wOutDir, wTimeOut);
 				foreach(PublishInfo pi in PubInfo) {
 					if(frmStatus.Stop) {
 						frmStatus.newFile();
@@ -441,10 +441,10 @@ namespace BatchPlot {
 									}
 								}
 								if(wPublishDwf) {
-									ExternalPlot(true, wDwfOutDir, byFileName, wAllLayArr, pi, wReportDwf, wLogPublishUpdates, frmStatus, ref docTM);
+									ExternalPlot(true, wDwfOutDir, byFileName, wAllLayArr, pi, wReportDwf, wSkipUpToDate, frmStatus, ref docTM);
 								}
 								if(wPublishPdf) {
-									ExternalPlot(false, wPdfOutDir, byFileName, wAllLayArr, pi, wReportPdf, wLogPublishUpdates, frmStatus, ref docTM);
+									ExternalPlot(false, wPdfOutDir, byFileName, wAllLayArr, pi, wReportPdf, wSkipUpToDate, frmStatus, ref docTM);
 								}
 								if(docTM != null) {
 									docTM.CloseAndDiscard();
@@ -510,13 +510,13 @@ namespace BatchPlot {
 		}
 		
 		
-		private static void ExternalPlot(bool isDWF, string sourceFile, string byFileName, DsdEntryCollection entries,
-		                                 PublishInfo pi, ReportLog report, bool bTrackFiles, PublishStatusDlg statDlg, ref Document docTM) {
+		private static void ExternalPlot(bool isDWF, string outputDir, string byFileName, DsdEntryCollection entries,
+		                                 PublishInfo pi, ReportLog report, bool skipUpToDate, PublishStatusDlg statDlg, ref Document docTM) {
 			string outExt = isDWF ? bk.bl.aS() : bk.bl.ar();
-			string outputFile = sourceFile + bk.bl.aE() + byFileName + bk.bl.ac() + outExt;
+			string outputFile = outputDir + bk.bl.aE() + byFileName + bk.bl.ac() + outExt;
 			// Up-to-date check. The output is reused only when it is strictly newer than the
 			// source. Equal timestamps republish.
-			if(bTrackFiles && File.Exists(outputFile)) {
+			if(skipUpToDate && File.Exists(outputFile)) {
 				DateTime lastWriteTmOUT = File.GetLastWriteTime(outputFile);
 				DateTime lastWriteTmSRC = File.GetLastWriteTime(pi.DwgName);
 				if(lastWriteTmOUT > lastWriteTmSRC) {
@@ -542,15 +542,15 @@ namespace BatchPlot {
 			}
 			DsdData dsdInfo = new DsdData();
 			dsdInfo.SetDsdEntryCollection(entries);
-			dsdInfo.ProjectPath = sourceFile + bk.bl.aE();
-			dsdInfo.LogFilePath = sourceFile + bk.bl.aT() + outExt + bk.bl.at();
+			dsdInfo.ProjectPath = outputDir + bk.bl.aE();
+			dsdInfo.LogFilePath = outputDir + bk.bl.aT() + outExt + bk.bl.at();
 			dsdInfo.NoOfCopies = 1;
 			dsdInfo.SheetType = isDWF ? SheetType.MultiDwf : SheetType.MultiPdf;
 			dsdInfo.DestinationName = outputFile;
 			dsdInfo.SheetSetName = bk.bl.aU();
 			// Any previous DSD is removed before writing. The file is then read back into a fresh
 			// DsdData, and that copy is what gets published.
-			string dsdFile = sourceFile + bk.bl.au();
+			string dsdFile = outputDir + bk.bl.au();
 			File.Delete(dsdFile);
 			dsdInfo.PromptForDwfName = false;
 			dsdInfo.WriteDsd(dsdFile);

@@ -19,7 +19,7 @@ namespace BatchPlot
         }
 
         public string SourceDir, DwfOutDir, PdfOutDir, LogFileDwf, LogFilePdf, TimeOut;
-        public bool PublishDwf, PublishPdf, IsScriptPublish, LogPublishUpdates;
+        public bool PublishDwf, PublishPdf, IsScriptPublish, SkipUpToDate;
         public object FileDia, EmbeddedFiles, Hatch;
         public List<Drawing> Drawings = new List<Drawing>();
 
@@ -36,7 +36,7 @@ namespace BatchPlot
 
         /// <summary>Saves the run's settings.</summary>
         public static void SaveSettings(string sourceDir, string dwfOutDir, string pdfOutDir, bool publishDwf, bool publishPdf, bool isScriptPublish,
-                                        string logFileDwf, string logFilePdf, string timeOut, bool logPublishUpdates, object fileDia, object embeddedFiles, object hatch)
+                                        string logFileDwf, string logFilePdf, string timeOut, bool skipUpToDate, object fileDia, object embeddedFiles, object hatch)
         {
             run.SourceDir = sourceDir;
             run.DwfOutDir = dwfOutDir;
@@ -47,7 +47,7 @@ namespace BatchPlot
             run.LogFileDwf = logFileDwf;
             run.LogFilePdf = logFilePdf;
             run.TimeOut = timeOut;
-            run.LogPublishUpdates = logPublishUpdates;
+            run.SkipUpToDate = skipUpToDate;
             run.FileDia = fileDia;
             run.EmbeddedFiles = embeddedFiles;
             run.Hatch = hatch;
@@ -55,7 +55,7 @@ namespace BatchPlot
 
         /// <summary>Gives the saved settings back.</summary>
         public static void RestoreSettings(ref string sourceDir, ref string dwfOutDir, ref string pdfOutDir, ref bool publishDwf, ref bool publishPdf, ref bool isScriptPublish,
-                                           ref string logFileDwf, ref string logFilePdf, ref string timeOut, ref bool logPublishUpdates, ref object fileDia, ref object embeddedFiles, ref object hatch)
+                                           ref string logFileDwf, ref string logFilePdf, ref string timeOut, ref bool skipUpToDate, ref object fileDia, ref object embeddedFiles, ref object hatch)
         {
             sourceDir = run.SourceDir;
             dwfOutDir = run.DwfOutDir;
@@ -66,7 +66,7 @@ namespace BatchPlot
             logFileDwf = run.LogFileDwf;
             logFilePdf = run.LogFilePdf;
             timeOut = run.TimeOut;
-            logPublishUpdates = run.LogPublishUpdates;
+            skipUpToDate = run.SkipUpToDate;
             fileDia = run.FileDia;
             embeddedFiles = run.EmbeddedFiles;
             hatch = run.Hatch;
