@@ -275,18 +275,18 @@ namespace BatchPlot
                 return;
             }
 
-            bool useDefaults = false;
-            bool defData = false;
+            bool includeDwg = false;
+            bool includeDxf = false;
             string timeout = ProtectedStrings.Empty();
-            bool allTrue = false;
-            bool allFalse = false;
+            bool skipUpToDate = false;
+            bool leaveOutModel = false;
 
             ConfigureDlg.GetSavedSettings(
-                            ref useDefaults,
-                            ref defData,
+                            ref includeDwg,
+                            ref includeDxf,
                             ref timeout,
-                            ref allTrue,
-                            ref allFalse);
+                            ref skipUpToDate,
+                            ref leaveOutModel);
 
             bool success = Commands.BuildList(
                                     GetSourceDWGdirectory(),
