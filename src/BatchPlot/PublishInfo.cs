@@ -44,7 +44,7 @@ namespace BatchPlot
 	/// </summary>
 	public class PublishInfo
 	{
-		private List<LayoutInfo> mLayois;
+		private List<LayoutInfo> mLayouts;
 		private string mDwgName;
 		private bool mPublished;
 		private string mDwfPubTime = bk.bl.F();
@@ -56,14 +56,14 @@ namespace BatchPlot
 		
 		public PublishInfo()
 		{
-			mLayois = new List<LayoutInfo>();
+			mLayouts = new List<LayoutInfo>();
 			mFailed = false;
 			mSkipDwg = false;
 		}
 		
 		public List<LayoutInfo> LayoutInfos {
-			get { return mLayois; }
-			set { mLayois = value; }
+			get { return mLayouts; }
+			set { mLayouts = value; }
 		}
 		public string DwfPubTime {
 			get { return mDwfPubTime; }
