@@ -17,7 +17,7 @@ using LoadSharedAssemblies;
 
 
 
-public class StartUp_Class_0 : IExtensionApplication
+public class StartUp : IExtensionApplication
 {
     void IExtensionApplication.Initialize()
     {
